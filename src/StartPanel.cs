@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StartPanel : MonoBehaviour
+{
+    public GameObject choicePanel;
+    public GameObject soundOff;
+    public Image sound;
+    // Start is called before the first frame update
+    void Start()
+    {
+        ChangeIcon();
+    }
+
+    /// <summary>
+    /// Same as OpenPanel: click sound, then the choice panel. Needs a SoundManager instance.
+    /// </summary>
+    public void OnStartBtn()
+    {
+        Singleton1<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        choicePanel.SetActive(true);
+    }
+    public void OpenPanel()
+    {
+        Singleton1<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        choicePanel.SetActive(true);
+    }
+    
+    public void OnSoundBtn()
+    {
+        Singleton1<GameManager>.Instance.OnBgmBtn();
+        ChangeIcon();
+    }
+
+    public void ChangeIcon()
+    {
+    }
+
+    public void OpenLevel()
+    {
+        // Sets currenMaxLevel to a fixed 24.
+        Singleton1<GameManager>.Instance.currenMaxLevel = 24;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TipDataGrounp: ScriptableObject
+{
+    /// <summary>
+    /// The tips held in one TipDataGrounp asset.
+    /// </summary>
+    public TipData[] tipDatas;
+}
