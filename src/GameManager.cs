@@ -144,12 +144,12 @@ public class GameManager : Singleton1<GameManager>
         if (bgm == 0)
         {
             SoundManager.Instance.MuteBgm();
-            PlayerPrefs.SetInt("Bgm", 0);
+            PlayerPrefs.SetFloat("Bgm", 0);
         }
         else
         {
             SoundManager.Instance.ListenBgm();
-            PlayerPrefs.SetInt("Bgm", 1);
+            PlayerPrefs.SetFloat("Bgm", 1);
         }
 
     }
@@ -160,12 +160,12 @@ public class GameManager : Singleton1<GameManager>
         if (effect == 0)
         {
             SoundManager.Instance.MuteEffect();
-            PlayerPrefs.SetInt("Effect", 0);
+            PlayerPrefs.SetFloat("Effect", 0);
         }
         else
         {
             SoundManager.Instance.ListenEffect();
-            PlayerPrefs.SetInt("Effect", 1);
+            PlayerPrefs.SetFloat("Effect", 1);
         }
     }
 

@@ -22,6 +22,7 @@ public class GetTipPanel : MonoBehaviour
         // be opened after the tip.
         hideItem[1].GetComponent<Button>().enabled = false;
         gongText.text = Singleton<GameManager>.Instance.GetGong(level);
+        gongImage.sprite = Singleton<GameManager>.Instance.GetSprite(level);
     }
     public void OpenTip()
     {

@@ -120,8 +120,8 @@ public class ItemPack : Singleton<ItemPack>
             {
                 var mergeProp = new Prop();
                 mergeProp.id = mergeId;
-                // Merged ids are 100 above their sprite ids: merge id 105 uses sprite 5.
-                mergeProp.itemSprite = ItemManager.Instance.GetSpItem(mergeProp.id - 100);
+                // A merged item shows the picture of its own id, as props and album items share ids.
+                mergeProp.itemSprite = ItemManager.Instance.GetSpItem(mergeProp.id);
 
                 // Removal comes before PutIn so the merged item can take a freed grid.
                 ItemPack.Instance.RemveItem(UIGameManager.Instance.currentItemGrid.GetItem().id);

@@ -318,9 +318,13 @@ public class Scene : MonoBehaviour
         return bg;
     }
 
+    /// <summary>
+    /// Closes a thought bubble, which resumes the taps that Start blocked while it showed.
+    /// </summary>
     public void Close(GameObject gameObj)
     {
         gameObj.SetActive(false);
+        Singleton1<UIGameManager>.Instance.isGameStart = true;
     }
 
     public void HidePlayer()

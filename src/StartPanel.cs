@@ -10,6 +10,10 @@ public class StartPanel : MonoBehaviour
     void Start()
     {
         ChangeIcon();
+        if (PlayerPrefs.GetString(Constant.OpenPanel) == Constant.ChoicePanel)
+        {
+            choicePanel.SetActive(true);
+        }
     }
 
     /// <summary>
@@ -34,6 +38,7 @@ public class StartPanel : MonoBehaviour
 
     public void ChangeIcon()
     {
+        soundOff.SetActive(Singleton1<GameManager>.Instance.bgm == 0);
     }
 
     public void OpenLevel()

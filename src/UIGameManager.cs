@@ -170,6 +170,12 @@ public class UIGameManager : Singleton<UIGameManager>
         }
         isGameStart = true;
         currentLevel = PlayerPrefs.GetInt("QBCurrentLevel", 1);
+        // Level 0 with StartAni is the wake-up sequence and 25 the ending: each opens its own panel.
+        if (currentLevel == 0 && PlayerPrefs.HasKey("StartAni") || currentLevel == 25)
+        {
+            (currentLevel == 0 ? first : over).SetActive(true);
+            return;
+        }
         if (!PlayerPrefs.HasKey("First"))
         {
             loadPanel.SetActive(true);
@@ -178,6 +184,7 @@ public class UIGameManager : Singleton<UIGameManager>
         {
             loadPanel.SetActive(true);
         }
+        ShowJuQing();
         // && binds tighter than ||, so level 21 always shows the tutorial, while level 1 shows it
         // only until the tutorial key is saved.
         if (!PlayerPrefs.HasKey("QBTutorial") && currentLevel == 1 || currentLevel == 21)
@@ -316,7 +323,7 @@ public class UIGameManager : Singleton<UIGameManager>
     /// </summary>
     public void ShowJuQing()
     {
-        
+        loadPanel.GetComponent<JuQingPanel>().Show();
     }
     /// <summary>
     /// 加载第几关
@@ -658,7 +665,7 @@ public class UIGameManager : Singleton<UIGameManager>
     {
         if (Singleton<SoundManager>.Instance != null)
             Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
-        Singleton<UIGameManager>.Instance.OnShare();
+        Singleton<GameManager>.Instance.Share();
     }
 
     public void HidePlayer()
