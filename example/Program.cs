@@ -35,6 +35,7 @@ public static class Game
         Host.Register(Constant.StartGameScene, BuildStartGame);
         Host.Start(playerPrefsFile, typeof(GameManager).Assembly);
         Host.Step();
+        Host.Step();
     }
 
     public static GameObject Make(string name, Transform parent = null, bool active = true)
@@ -124,6 +125,7 @@ public static class Game
         config.choicePanel = choice.gameObject;
         config.musicSlider = Make<Slider>("MusicSlider", config.transform);
         config.effectSlider = Make<Slider>("EffectSlider", config.transform);
+        config.musicSlider.value = config.effectSlider.value = 1;
         config.musicSlider.onValueChanged.AddListener(v => config.ChangeVolume());
         config.effectSlider.onValueChanged.AddListener(v => config.ChangeVolume());
         config.playWayPanel = Make("PlayWayPanel", canvas, false);

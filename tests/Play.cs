@@ -110,6 +110,15 @@ public static class Play
         Host.Up();
     }
 
+    /// <summary>Loads a scene that the test builds.</summary>
+    public static void Scene(string name, Action build)
+    {
+        Host.Register(name, build);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(name);
+        Host.Step();
+        Host.Step();
+    }
+
     public static bool Won => Find("Success") != null;
     public static bool Lost => Find("Failed") != null;
 
@@ -125,7 +134,7 @@ public static class Play
         }
     }
 
-    static void BuildScreen(int level, Action<Panel> build)
+    public static void BuildScreen(int level, Action<Panel> build)
     {
         var ui = Game.Make<UIGameManager>("EscapeClass");
         var t = ui.transform;
@@ -149,7 +158,7 @@ public static class Play
             if (i == level)
             {
                 var panel = new Panel { scene = scene };
-                build(panel);
+                build?.Invoke(panel);
                 scene.gameObjects = panel.objects.ToArray();
             }
             return scene.gameObject;
@@ -166,7 +175,7 @@ public static class Play
         story.bg = Game.Btn("StoryBg", story.transform, story.Click).GetComponent<Image>();
         story.bg.raycastTarget = false;
 
-        var hints = Game.Make<GetTipPanel>("GetTipPanel", t, false);
+        var hints = Game.Make<Image>("GetTipPanel", t, false).gameObject.AddComponent<GetTipPanel>();
         ui.getTipPanel = hints.gameObject;
         hints.ShowItem = new[] { Game.Make<TipCOntent>("TipContent", hints.transform, false).gameObject, Game.Make("Gong", hints.transform, false) };
         hints.ShowItem[0].GetComponent<TipCOntent>().text = Game.Label("TipText", hints.ShowItem[0].transform);
