@@ -44,7 +44,7 @@ public class GuideTests
         Assert.False(steps[2].activeSelf);
         Assert.True(PlayerPrefs.HasKey(Constant.Tutorial));
         Assert.NotNull(Play.Find("XiaoHongDai"));
-        Play.Finish(3);
+        Play.Finish();
         Assert.True(Play.Won);
     }
 }

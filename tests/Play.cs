@@ -122,15 +122,14 @@ public static class Play
     public static bool Won => Find("Success") != null;
     public static bool Lost => Find("Failed") != null;
 
-    /// <summary>Runs until the result panel shows, through a tip where one is shown.</summary>
-    public static void Finish(float seconds = 8)
+    /// <summary>Runs until the result panel shows (at most 30 seconds), entering a tip where one shows.</summary>
+    public static void Finish()
     {
-        Host.Run(seconds);
-        var tip = Find("GameTip");
-        if (tip != null)
+        for (float t = 0; t < 30 && !Won && !Lost; t += Host.FrameTime)
         {
-            Host.Click(tip.GetComponent<GameTip>().enter.gameObject);
-            Host.Run(2.5f);
+            Host.Step();
+            var tip = Find("GameTip");
+            if (tip != null) Host.Click(tip.GetComponent<GameTip>().enter.gameObject);
         }
     }
 
