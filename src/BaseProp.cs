@@ -136,8 +136,9 @@ public class BaseProp : MonoBehaviour
 
     #region 游戏结束
     /// <summary>
-    /// With isShowTip the tip appears after timer seconds and name is ignored; otherwise the
-    /// manager is called at once with a fixed 2 and timer is ignored.
+    /// With isShowTip the tip appears after timer seconds and name is ignored; the wait runs on the
+    /// level screen, so a prop that has hidden itself still ends the level. Otherwise the manager is
+    /// called at once with a fixed 2 and timer is ignored.
     /// </summary>
     public void GameOver(string name = null, float timer = 2f, bool isShowTip = false, string content = null)
     {
@@ -146,10 +147,10 @@ public class BaseProp : MonoBehaviour
         isOver = true;
         if (isShowTip)
         {
-            StartDelety(timer, () =>
+            Singleton<UIGameManager>.Instance.StartCoroutine(Delety(timer, () =>
             {
                 Singleton<UIGameManager>.Instance.gameTip.Show(content, true);
-            });
+            }));
         }
         else
         {
@@ -167,10 +168,10 @@ public class BaseProp : MonoBehaviour
         isOver = true;
         if (isShowTip)
         {
-            StartDelety(timer, () =>
+            Singleton<UIGameManager>.Instance.StartCoroutine(Delety(timer, () =>
             {
                 Singleton<UIGameManager>.Instance.gameTip.Show(content, false);
-            });
+            }));
         }
         else
         {

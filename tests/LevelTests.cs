@@ -391,4 +391,53 @@ public class LevelTests
         Assert.NotNull(Find("XiaoHongMoGu"));
         Assert.True(Play.Lost);
     }
+
+    static Player Level19(bool hits) => Play.Level(19, p =>
+    {
+        p.Names("XiaoHong2", "XiaoHongMoGu2", "Black", "XiaoHong", "MoGu3", "XiaoHongMoGu");
+        p.Add("LittlePanel").AddComponent<CanvasGroup>();
+        p.Add("SpawnPoint").transform.localPosition = new Vector3(0, 800);
+        p.Add("Down").transform.localPosition = new Vector3(0, -900);
+        p.Prop<MoGuS19>("MoGu", m => m.Action()).gameObject.AddComponent<Animator>().enabled = false;
+        p.scene.showText = p.Add<Text>("Count");
+        var player = p.Add<Player>("Player");
+        player.transform.localPosition = new Vector3(0, -800);
+        player.ButtleSapwnPos = player.transform;
+        player.enemySapwnPos = p.Add("Enemies").transform;
+        player.enemySapwnPos.localPosition = new Vector3(0, 800);
+        player.buttle = Host.Prefab(Game.Make("Buttle"));
+        player.buttle.AddComponent<Buttle>();
+        player.buttle.AddComponent<BoxCollider2D>().size = new Vector2(20, 20);
+        player.enemy = Host.Prefab(Game.Make("Enemy"));
+        player.enemy.AddComponent<Enemy>();
+        player.enemy.AddComponent<Animator>();
+        var body = Game.Make("Body", player.enemy.transform);
+        body.tag = hits ? "enemy" : "cloud";
+        body.AddComponent<BoxCollider2D>().size = new Vector2(1000, 50);
+    }).scene.GetObj("Player").GetComponent<Player>();
+
+    [Fact]
+    public void Level19FifteenHitsWinAndAMushroomThatGetsThroughLoses()
+    {
+        var player = Level19(true);
+        player.OnPointerDown("Left");
+        Host.Run(1);
+        Assert.True(player.transform.localPosition.x < 0);
+        player.OnPointerUp("Left");
+        Play.Finish();
+        Assert.Equal("15/15", Play.UI.scene.showText.text);
+        Assert.NotNull(Find("XiaoHong"));
+        Assert.True(Play.Won);
+
+        Level19(false);
+        Play.Finish();
+        Assert.NotNull(Find("XiaoHongMoGu"));
+        Assert.True(Play.Lost);
+
+        Level19(true);
+        Host.Click(Find("MoGu"));
+        Play.Finish();
+        Assert.NotNull(Find("XiaoHongMoGu2"));
+        Assert.True(Play.Lost);
+    }
 }
