@@ -134,7 +134,7 @@ public static class Game
         Btn("EffectBtn", config.transform, config.OnEffectBtn);
         Btn("PlayWayBtn", config.transform, config.OnPlayWayBtn);
         Btn("CommentBtn", config.transform, config.OnComment);
-        Btn("BackBtn", config.transform, config.OnBack);
+        Btn("ConfigBackBtn", config.transform, config.OnBack);
     }
 
     /// <summary>What the choice panel shows: its page label, and each level button's number and lock.</summary>

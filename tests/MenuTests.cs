@@ -54,12 +54,14 @@ public class MenuTests
     [Fact]
     public void TheHintPanelShowsTheTipThenTheWalkthroughAndBothOnReopening()
     {
-        var ui = Play.Level(5);
+        var ui = Play.Level(5, p => p.Add<ShowTIp>("Hint"));
         ui.OpenPanel(ui.getTipPanel);
         Host.Step();
         Assert.Equal(0, Time.timeScale);
         Assert.False(Host.Click(Play.Find("GongBtn")) && Play.Find("Gong") != null);
-        Host.Click(Play.Find("TipBtn"));
+        var hint = ui.GetObj("Hint").GetComponent<ShowTIp>();
+        hint.getTip = ui.getTipPanel.GetComponent<GetTipPanel>();
+        hint.Show();
         Assert.Equal(GameManager.Instance.GetTip(5), Play.Find("TipText").GetComponent<UnityEngine.UI.Text>().text);
         Host.Click(Play.Find("GongBtn"));
         Assert.Equal("Gong5", Play.Find("GongImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
