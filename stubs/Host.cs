@@ -71,7 +71,7 @@ namespace StandIn
             pressed = null;
         }
 
-        static PointerEventData Event() => new PointerEventData { position = Input.mousePosition };
+        static PointerEventData Event() => new PointerEventData();
 
         static bool Reachable(GameObject go)
         {

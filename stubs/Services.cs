@@ -36,10 +36,7 @@ public static class TDGAMission
 
 namespace UnityEngine.Purchasing
 {
-    public class Product
-    {
-        public string id;
-    }
+    public class Product { }
 
     public enum PurchaseFailureReason { PaymentDeclined }
 
@@ -48,14 +45,13 @@ namespace UnityEngine.Purchasing
     {
         public class OnPurchaseCompletedEvent : UnityEvent<Product> { }
         public class OnPurchaseFailedEvent : UnityEvent<Product, PurchaseFailureReason> { }
-        public string productId;
         public OnPurchaseCompletedEvent onPurchaseComplete = new OnPurchaseCompletedEvent();
         public OnPurchaseFailedEvent onPurchaseFailed = new OnPurchaseFailedEvent();
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            Debug.Log("[store] purchase " + productId + ": failed");
-            onPurchaseFailed.Invoke(new Product { id = productId }, PurchaseFailureReason.PaymentDeclined);
+            Debug.Log("[store] purchase failed");
+            onPurchaseFailed.Invoke(new Product(), PurchaseFailureReason.PaymentDeclined);
         }
     }
 }

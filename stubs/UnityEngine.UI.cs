@@ -38,7 +38,7 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
     public class BaseEventData { }
-    public class PointerEventData : BaseEventData { public Vector3 position; }
+    public class PointerEventData : BaseEventData { }
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }

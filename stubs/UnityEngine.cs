@@ -202,7 +202,7 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float k) => new Vector3(a.x * k, a.y * k, a.z * k);
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
+        internal static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
@@ -309,7 +309,7 @@ namespace UnityEngine
         public RequireComponent(Type type) => this.type = type;
     }
 
-    public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
+    public enum RuntimeInitializeLoadType { BeforeSceneLoad }
     public class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
         public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { }

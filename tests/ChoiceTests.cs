@@ -57,13 +57,20 @@ public class ChoiceTests
     }
 
     [Fact]
-    public void AWonAchievementLightsTheRedPointUntilSeenAndShowsItsPicture()
+    public void AnAchievementWonInALevelShowsOnTheResultAndLightsTheRedPointUntilSeen()
     {
         Play.Start();
         Assert.False(Open().redPoint.activeSelf);
-        PlayerPrefs.SetInt("开窗通风", 1);
-        Play.Start(false);
-        var choice = Open();
+        var ui = Play.Level(5);
+        ui.GameOver("开窗通风");
+        Host.Run(2.1f);
+        Assert.Equal("开窗通风", ui.failed.achievementText.text);
+        Assert.NotNull(Play.Find("AchievementText"));
+        Assert.NotNull(Play.Find("FailedNew"));
+        ui.OnBackBtn();
+        Host.Step();
+        Host.Step();
+        var choice = Play.Find("ChoicePanel").GetComponent<ChoicePanel>();
         Assert.True(choice.redPoint.activeSelf);
         Host.Click(Play.Find("AchievementBtn"));
         Assert.False(choice.redPoint.activeSelf);

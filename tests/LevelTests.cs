@@ -122,6 +122,7 @@ public class LevelTests
         Assert.NotNull(Find("MenWeiFire"));
         Play.Finish();
         Assert.True(Play.Lost);
+        Assert.Null(Find("AchievementText"));
     }
 
     static void Level8() => Play.Level(8, p =>
