@@ -133,6 +133,7 @@ public static class Game
         Btn("BgmBtn", config.transform, config.OnBgmBtn);
         Btn("EffectBtn", config.transform, config.OnEffectBtn);
         Btn("PlayWayBtn", config.transform, config.OnPlayWayBtn);
+        Btn("HowToPlayBtn", config.transform, config.OnPlayWay);
         Btn("CommentBtn", config.transform, config.OnComment);
         Btn("ConfigBackBtn", config.transform, config.OnBack);
     }

@@ -45,13 +45,16 @@ public class CGPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Opening the gallery always starts back at page 1.
+    /// Opening the gallery always starts back at page 1, with its label and buttons.
     /// </summary>
     public void OnEnable()
     {
         Singleton<AchievementManager>.Instance.currentCGPage = 1;
         ChangeLevel();
         CGNum.text = Singleton<AchievementManager>.Instance.currentCGPage.ToString() + "/" + Singleton<AchievementManager>.Instance.maxCGPage;
+        lastBtn.SetActive(false);
+        nextBtn.SetActive(true);
+        ChangePage();
     }
 
     #region 下一个

@@ -30,12 +30,12 @@ public class ConfigPanel : MonoBehaviour
 
     private void OnEnable()
     {
-        // Setting the sliders can fire their change events, which call ChangeVolume with the
-        // stored values.
-        musicSlider.value = Singleton<GameManager>.Instance.bgm;
-        effectSlider.value = Singleton<GameManager>.Instance.effect;
-        // Pauses the game; tweens here must use SetUpdate(true) to play, and OnPlayWay's scale
-        // tween does not.
+        // Setting a slider fires its change event, and ChangeVolume saves both sliders, so both
+        // stored values are read before either slider is set.
+        float bgm = Singleton<GameManager>.Instance.bgm, effect = Singleton<GameManager>.Instance.effect;
+        musicSlider.value = bgm;
+        effectSlider.value = effect;
+        // Pauses the game; tweens here must use SetUpdate(true) to play.
         Time.timeScale = 0;
     }
 
@@ -66,7 +66,7 @@ public class ConfigPanel : MonoBehaviour
         playWayPanel.transform.localScale = Vector3.zero;
         playWayPanel.GetComponent<Image>().color = new Color(0, 0, 0, 0);
         playWayPanel.SetActive(true);
-        playWayPanel.transform.DOScale(1, 0.5f).OnComplete(()=>playWayPanel.GetComponent<Image>().color = new Color(0,0,0,0.5f));
+        playWayPanel.transform.DOScale(1, 0.5f).SetUpdate(true).OnComplete(()=>playWayPanel.GetComponent<Image>().color = new Color(0,0,0,0.5f));
     }
 
     public void OnComment()

@@ -19,8 +19,8 @@ public class GetTipPanel : MonoBehaviour
 
         level = Singleton<UIGameManager>.Instance.currentLevel;
         // The hideItem[1] button stays disabled until the tip has been shown, so the gong can only
-        // be opened after the tip.
-        hideItem[1].GetComponent<Button>().enabled = false;
+        // be opened after the tip; a tip already read (restored by OnEnable) leaves it enabled.
+        hideItem[1].GetComponent<Button>().enabled = PlayerPrefs.HasKey("Ads" + level + "Tip");
         gongText.text = Singleton<GameManager>.Instance.GetGong(level);
         gongImage.sprite = Singleton<GameManager>.Instance.GetSprite(level);
     }

@@ -52,6 +52,8 @@ public class ItemGrid : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             return;
         }
         UIGameManager.Instance.currentItemGrid = this;
+        // A drag starts with no drop target: a prop entered before the press is not one.
+        UIGameManager.Instance.enterAction = null;
         icon.transform.SetParent(ItemPack.Instance.DragTrans);
     }
 

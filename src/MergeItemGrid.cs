@@ -3,9 +3,10 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// 合成格: an item dropped here waits for a second one to merge with (ItemPack.PutInMerge).
+/// 合成格: an item dropped here waits for a second one to merge with (ItemPack.PutInMerge); a tap puts
+/// it back into the pack.
 /// </summary>
-public class MergeItemGrid : MonoBehaviour, IPointerEnterHandler
+public class MergeItemGrid : MonoBehaviour, IPointerEnterHandler, IPointerClickHandler
 {
     public Image icon;
     [HideInInspector]
@@ -40,5 +41,18 @@ public class MergeItemGrid : MonoBehaviour, IPointerEnterHandler
             return;
         }
         UIGameManager.Instance.enterAction = () => ItemPack.Instance.PutInMerge(UIGameManager.Instance.currentItemGrid.GetProp());
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (isEmpty)
+        {
+            return;
+        }
+        // A full pack keeps the item here.
+        if (ItemPack.Instance.PutIn(prop, false))
+        {
+            TakeAway();
+        }
     }
 }

@@ -36,12 +36,14 @@ public class Scene : MonoBehaviour
             // SimpleAnimation and StateChange all return early while it is false.
             Singleton1<UIGameManager>.Instance.isGameStart = false;
             OpenObj("Think");
+            stopBubble = GetObj("Think");
         }
 
         if (Singleton1<UIGameManager>.Instance.currentLevel == 7)
         {
             Singleton1<UIGameManager>.Instance.isGameStart = false;
             OpenObj("Think");
+            stopBubble = GetObj("Think");
         }
 
         // Each hook checks its own level number, so at most one of them acts in a given scene.
@@ -74,6 +76,7 @@ public class Scene : MonoBehaviour
         {
             Singleton1<UIGameManager>.Instance.isGameStart = false;
             OpenObj("Think2");
+            stopBubble = GetObj("Think2");
         }
     }
 
@@ -96,6 +99,10 @@ public class Scene : MonoBehaviour
                     return;
                 }
 
+                if (Singleton1<UIGameManager>.Instance.isGameStart)
+                {
+                    stopBubble = GetObj("Think");
+                }
                 Singleton1<UIGameManager>.Instance.isGameStart = false;
                 OpenObj("Think");
                 isShow = true;
@@ -216,6 +223,7 @@ public class Scene : MonoBehaviour
                 CloseObj("N95");
                 OpenObj("N952");
                 OpenObj("Think3");
+                stopBubble = GetObj("Think3");
             }));
         }
 
@@ -236,6 +244,10 @@ public class Scene : MonoBehaviour
             {
                 if (!isRight)
                 {
+                    if (Singleton1<UIGameManager>.Instance.isGameStart)
+                    {
+                        stopBubble = GetObj("Think");
+                    }
                     OpenObj("Think");
                     Singleton1<UIGameManager>.Instance.isGameStart = false;
                     isRight = true;
@@ -319,12 +331,21 @@ public class Scene : MonoBehaviour
     }
 
     /// <summary>
-    /// Closes a thought bubble, which resumes the taps that Start blocked while it showed.
+    /// The thought bubble that this scene opened as it stopped play.
+    /// </summary>
+    GameObject stopBubble;
+
+    /// <summary>
+    /// Closes a thought bubble; only the one that this scene opened as it stopped play resumes play,
+    /// so one shown during play or during an ending leaves play as it is.
     /// </summary>
     public void Close(GameObject gameObj)
     {
         gameObj.SetActive(false);
-        Singleton1<UIGameManager>.Instance.isGameStart = true;
+        if (gameObj == stopBubble)
+        {
+            Singleton1<UIGameManager>.Instance.isGameStart = true;
+        }
     }
 
     public void HidePlayer()

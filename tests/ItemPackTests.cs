@@ -61,16 +61,23 @@ public class ItemPackTests
     public void TwoItemsMergeIntoTheRulesResult()
     {
         Open();
+        Play.Give(101);
         Play.Give(108);
         Play.Give(109);
         var merge = ItemPack.Instance.mergeItem;
+        Play.Use(101, merge.gameObject);
+        Play.Use(109, merge.gameObject);
+        Assert.Equal(101, merge.GetProp().id);
+        Host.Click(merge.gameObject);
+        Assert.True(merge.isEmpty);
+        Assert.Equal(new[] { 101, 108, 109 }, Held());
         Play.Use(108, merge.gameObject);
         Assert.Equal(108, merge.GetProp().id);
-        Assert.Equal(new[] { 109 }, Held());
+        Assert.Equal(new[] { 101, 109 }, Held());
         Play.Use(109, merge.gameObject);
         Assert.True(merge.isEmpty);
-        Assert.Equal(new[] { 127 }, Held());
-        Assert.Equal("Item127", ItemPack.Instance.itemGrids[0].GetIcon().sprite.name);
+        Assert.Equal(new[] { 101, 127 }, Held());
+        Assert.Equal("Item127", ItemPack.Instance.itemGrids[1].GetIcon().sprite.name);
         Assert.True(PlayerPrefs.HasKey("Item127"));
     }
 
@@ -80,6 +87,7 @@ public class ItemPackTests
         Open();
         Play.Give(108);
         var slot = ItemPack.Instance.itemGrids[0].gameObject;
+        Host.Enter(target);
         Host.Down(slot);
         Host.Up();
         Assert.Equal(new[] { 108 }, Held());

@@ -80,6 +80,9 @@ public class LevelTests
         Level3();
         Host.Click(Find("Wrong"));
         Assert.NotNull(Find("Cha(Clone)"));
+        Host.Click(Find("Think"));
+        Host.Click(Find("Right"));
+        Assert.False(PlayerPrefs.HasKey(Constant.Complete + 3));
         Play.Finish();
         Assert.True(Play.Lost);
     }
@@ -97,7 +100,7 @@ public class LevelTests
         });
         Assert.NotNull(Find("Think"));
         Host.Click(Find("Windows"));
-        Assert.False(Host.Click(Find("WindowsClose")));
+        Assert.False(Find("WindowsClose").GetComponent<CanvasGroup>().blocksRaycasts);
         Assert.True(Find("AllMoGu").GetComponent<Animator>().enabled);
         Host.Run(3.1f);
         Assert.Contains("开窗通风", Find("GameTip").GetComponent<GameTip>().content.text);

@@ -63,6 +63,10 @@ public class MenuTests
         hint.getTip = ui.getTipPanel.GetComponent<GetTipPanel>();
         hint.Show();
         Assert.Equal(GameManager.Instance.GetTip(5), Play.Find("TipText").GetComponent<UnityEngine.UI.Text>().text);
+        ui = Play.Level(5, fresh: false);
+        ui.OpenPanel(ui.getTipPanel);
+        Host.Step();
+        Assert.NotNull(Play.Find("TipContent"));
         Host.Click(Play.Find("GongBtn"));
         Assert.Equal("Gong5", Play.Find("GongImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Assert.Equal(GameManager.Instance.GetGong(5), Play.Find("GongText").GetComponent<UnityEngine.UI.Text>().text);

@@ -91,6 +91,10 @@ public class ScreenTests
         Assert.Equal(0, SoundManager.Instance.effect.volume);
         OpenSettings();
         Assert.Equal(0.3f, Find("MusicSlider").GetComponent<Slider>().value);
+        Assert.Equal(0, SoundManager.Instance.effect.volume);
+        Host.Click(Find("HowToPlayBtn"));
+        Host.Run(0.6f);
+        Assert.Equal(1, Find("PlayWayPanel").transform.localScale.x);
         Find("ConfigPanel").name = "TipPanel";
         Host.Click(Find("ConfigBackBtn"));
         Assert.NotNull(Find("StartPanel"));
@@ -196,6 +200,12 @@ public class ScreenTests
         Assert.Null(Find("Next"));
         Host.Click(Find("Last"));
         Assert.Equal("3/4", gallery.text.text);
+        Host.Click(Find("Next"));
+        gallery.gameObject.SetActive(false);
+        gallery.gameObject.SetActive(true);
+        Assert.Equal("1/4", gallery.text.text);
+        Assert.Null(Find("Last"));
+        Assert.NotNull(Find("Next"));
     }
 
     [Fact]
