@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -36,7 +35,14 @@ public class AchievementManager : Singleton<AchievementManager>
     /// </summary>
     public void UpdateDta()
     {
-        achievementNum = achievements.Count(a => ContainsAchievement(a.achievementName));
+        achievementNum = 0;
+        foreach (var achievement in achievements)
+        {
+            if (ContainsAchievement(achievement.achievementName))
+            {
+                achievementNum++;
+            }
+        }
         isHaveNew = achievementNum > PlayerPrefs.GetInt(Constant.getAchievementNum, 0);
     }
 
@@ -53,6 +59,13 @@ public class AchievementManager : Singleton<AchievementManager>
 
     public bool ContainsCG(string spriteName)
     {
-        return achievements.Any(a => a.spriteName == spriteName && ContainsAchievement(a.achievementName));
+        foreach (var achievement in achievements)
+        {
+            if (achievement.spriteName == spriteName && ContainsAchievement(achievement.achievementName))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 }

@@ -208,15 +208,15 @@ public class BaseProp : MonoBehaviour
     #endregion
 
     #region 延时
-    /// <summary>
-    /// Runs on this MonoBehaviour, so disabling or destroying the prop cancels the pending call.
-    /// </summary>
     protected System.Collections.IEnumerator Delety(float timer, System.Action play)
     {
         yield return new WaitForSeconds(timer);
         play?.Invoke();
     }
 
+    /// <summary>
+    /// Runs on this MonoBehaviour, so disabling or destroying the prop cancels the pending call.
+    /// </summary>
     protected Coroutine StartDelety(float timer, System.Action play)
     {
         return StartCoroutine(Delety(timer, play));

@@ -173,7 +173,14 @@ public class UIGameManager : Singleton<UIGameManager>
         // Level 0 with StartAni is the wake-up sequence and 25 the ending: each opens its own panel.
         if (currentLevel == 0 && PlayerPrefs.HasKey("StartAni") || currentLevel == 25)
         {
-            (currentLevel == 0 ? first : over).SetActive(true);
+            if (currentLevel == 0)
+            {
+                first.SetActive(true);
+            }
+            else
+            {
+                over.SetActive(true);
+            }
             return;
         }
         if (!PlayerPrefs.HasKey("First"))

@@ -45,9 +45,9 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 
-    public enum EventTriggerType { PointerEnter, PointerDown, PointerUp, PointerClick }
+    public enum EventTriggerType { PointerEnter, PointerClick }
 
-    public class EventTrigger : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, IPointerDownHandler, IPointerUpHandler
+    public class EventTrigger : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler
     {
         public class TriggerEvent : UnityEvent<BaseEventData> { }
         public class Entry
@@ -66,8 +66,6 @@ namespace UnityEngine.EventSystems
 
         public void OnPointerClick(PointerEventData eventData) => Fire(EventTriggerType.PointerClick, eventData);
         public void OnPointerEnter(PointerEventData eventData) => Fire(EventTriggerType.PointerEnter, eventData);
-        public void OnPointerDown(PointerEventData eventData) => Fire(EventTriggerType.PointerDown, eventData);
-        public void OnPointerUp(PointerEventData eventData) => Fire(EventTriggerType.PointerUp, eventData);
     }
 }
 

@@ -151,7 +151,7 @@ namespace UnityEngine
     public class Animator : Behaviour { }
     public class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
     public class Collider2D : Behaviour { }
-    public class BoxCollider2D : Collider2D { public Vector2 offset, size = new Vector2(1, 1); }
+    public class BoxCollider2D : Collider2D { public Vector2 size = new Vector2(1, 1); }
 
     public class AudioSource : Behaviour
     {

@@ -18,6 +18,7 @@ public class GuideTests
             p.Add("XiaoHongDai", false);
             var guide = p.Add<Tutorial>("Tutorial");
             steps = new[] { p.Add("Step1", false), p.Add("Step2", false), p.Add("Step3", false) };
+            for (int i = 0; i < 3; i++) steps[i].transform.localPosition = new Vector3(100 * i, 0);
             guide.steps = steps;
             guide.hand = p.Add("Hand").transform;
             var mask = p.Add<Prop>("Mask");

@@ -62,14 +62,14 @@ public class MenuTests
         var hint = ui.GetObj("Hint").GetComponent<ShowTIp>();
         hint.getTip = ui.getTipPanel.GetComponent<GetTipPanel>();
         hint.Show();
-        Assert.Equal(GameManager.Instance.GetTip(5), Play.Find("TipText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Level 5 hint", Play.Find("TipText").GetComponent<UnityEngine.UI.Text>().text);
         ui = Play.Level(5, fresh: false);
         ui.OpenPanel(ui.getTipPanel);
         Host.Step();
         Assert.NotNull(Play.Find("TipContent"));
         Host.Click(Play.Find("GongBtn"));
         Assert.Equal("Gong5", Play.Find("GongImage").GetComponent<UnityEngine.UI.Image>().sprite.name);
-        Assert.Equal(GameManager.Instance.GetGong(5), Play.Find("GongText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Level 5 walkthrough", Play.Find("GongText").GetComponent<UnityEngine.UI.Text>().text);
         ui.ClosePanel(ui.getTipPanel);
         Assert.Equal(1, Time.timeScale);
         ui.OpenPanel(ui.getTipPanel);

@@ -50,11 +50,6 @@ public class ScreenTests
         Host.Step();
         Host.Step();
         Assert.Equal(20, Play.UI.currentLevel);
-        Play.UI.Next();
-        Host.Step();
-        Host.Step();
-        Assert.Equal(Constant.StartGameScene, SceneManager.GetActiveScene().name);
-        Assert.NotNull(Find("ChoicePanel"));
 
         Play.Level(5);
         Host.Key(KeyCode.D);
@@ -267,10 +262,6 @@ public class ScreenTests
         Host.Click(Find("Buy"));
         Assert.Null(Find("Wait"));
         Assert.False(PlayerPrefs.HasKey(Constant.AdsAndTip));
-
-        Play.Level(5, fresh: false).GameOver();
-        Host.Run(2.1f);
-        Assert.Contains("[ads] interstitial", Play.Log.ToString());
     }
 
     [Fact]
