@@ -42,7 +42,7 @@ public class MenuTests
         Play.Start();
         PlayerPrefs.SetInt(Constant.currentLevel, 5);
         Play.Scene(Constant.EscapeClassScene, () => Play.BuildScreen(5, null));
-        Assert.Equal("　　" + GameManager.Instance._JuQingGrounp.GetContent(5), Play.Find("StoryText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("　　第5关剧情", Play.Find("StoryText").GetComponent<UnityEngine.UI.Text>().text);
         Host.Run(1.5f);
         Assert.False(Host.Click(Play.Find("StoryBg")));
         Host.Run(0.6f);
