@@ -233,12 +233,16 @@ public class BaseProp : MonoBehaviour
     #region 指定图片的淡入
     /// <summary>
     /// Fades the Image from Constant.alpha back to the alpha it had before, e.g. an image at 0.8
-    /// fades up to 0.8 rather than to 1.
+    /// fades up to 0.8 rather than to 1; one left at 0 by FadeClose fades up to 1.
     /// </summary>
     public void FadeOpen(string name, System.Action action = null, float timer = 1f)
     {
         // Read before overwriting, since the overwrite would lose the target alpha.
         float alpha = GetObj(name).GetComponent<Image>().color.a;
+        if (alpha == 0)
+        {
+            alpha = 1;
+        }
         GetObj(name).GetComponent<Image>().color = Constant.alpha;
         OpenObj(name);
         GetObj(name).GetComponent<Image>().DOFade(alpha, timer).OnComplete(() =>

@@ -21,8 +21,9 @@ public class Buttle : BaseProp
 
     private void StopMove()
     {
-        // Pausing stops OnComplete from running Destroy a second time after the hit.
-        tween.Pause();
+        // Killing stops OnComplete from running Destroy a second time after the hit, and leaves no
+        // tween behind.
+        tween.Kill();
         Destroy(gameObject);
     }
 

@@ -53,7 +53,7 @@ public class CGPanel : MonoBehaviour
         ChangeLevel();
         CGNum.text = Singleton<AchievementManager>.Instance.currentCGPage.ToString() + "/" + Singleton<AchievementManager>.Instance.maxCGPage;
         lastBtn.SetActive(false);
-        nextBtn.SetActive(true);
+        nextBtn.SetActive(Singleton<AchievementManager>.Instance.maxCGPage > 1);
         ChangePage();
     }
 

@@ -23,7 +23,7 @@ public class Enemy : BaseProp
 
     public void StopMove()
     {
-        tweener.Pause();
+        tweener.Kill();
         FadeClose(gameObject, null, 0.3f, true);
     }
 }

@@ -123,9 +123,9 @@ public class ItemPack : Singleton<ItemPack>
                 // A merged item shows the picture of its own id, as props and album items share ids.
                 mergeProp.itemSprite = ItemManager.Instance.GetSpItem(mergeProp.id);
 
-                // Removal comes before PutIn so the merged item can take a freed grid.
+                // Removal comes before PutIn so the merged item can take a freed grid. Only the
+                // dragged item is removed: the merge slot's item left its grid on entering the slot.
                 ItemPack.Instance.RemveItem(UIGameManager.Instance.currentItemGrid.GetItem().id);
-                ItemPack.Instance.RemveItem(mergeItem.GetProp().id);
 
                 ItemPack.Instance.PutIn(mergeProp);
                 mergeItem.TakeAway();

@@ -43,7 +43,7 @@ public class ItemPanel : MonoBehaviour
         ChangeLevel();
         ItemNum.text = Singleton<ItemManager>.Instance.itemNum + "/" + Singleton<ItemManager>.Instance.itemNumAll;
         lastBtn.SetActive(false);
-        nextBtn.SetActive(true);
+        nextBtn.SetActive(Singleton<ItemManager>.Instance.maxPage > 1);
         ChangePage();
     }
 

@@ -9,7 +9,8 @@ public class Phone : BaseProp {
         {
             return;
         }
-        Singleton<UIGameManager>.Instance.isGameStart = true;
+        // Input stops here, so a second tap cannot complete the level again.
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         OpenObj("PhonePanel");
         OpenObj("Phone3");
         // Completes one second after the panel opens, so the phone is on screen first.

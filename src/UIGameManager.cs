@@ -366,10 +366,13 @@ public class UIGameManager : Singleton<UIGameManager>
     {
         if (isGameStart)
         {
+#if UNITY_EDITOR
+            // A developer's key: it clears every save, so it works only in the editor.
             if (Input.GetKeyDown(KeyCode.D))
             {
                 PlayerPrefs.DeleteAll();
             }
+#endif
             if (currentItemGrid != null)
             {
                 if (isGameStart)

@@ -27,6 +27,7 @@ namespace DG.Tweening
         public Tweener SetDelay(float value) { delay = value; return this; }
         public Tweener OnComplete(TweenCallback action) { complete = action; return this; }
         public void Pause() => paused = true;
+        public void Kill() => DOTween.tweens.Remove(this);
 
         /// <summary>Returns false once the tween is over.</summary>
         internal bool Step(float scaled, float real)

@@ -71,12 +71,13 @@ public class ItemPackTests
         Host.Click(merge.gameObject);
         Assert.True(merge.isEmpty);
         Assert.Equal(new[] { 101, 108, 109 }, Held());
+        Play.Give(108);
         Play.Use(108, merge.gameObject);
         Assert.Equal(108, merge.GetProp().id);
-        Assert.Equal(new[] { 101, 109 }, Held());
+        Assert.Equal(new[] { 101, 109, 108 }, Held());
         Play.Use(109, merge.gameObject);
         Assert.True(merge.isEmpty);
-        Assert.Equal(new[] { 101, 127 }, Held());
+        Assert.Equal(new[] { 101, 127, 108 }, Held());
         Assert.Equal("Item127", ItemPack.Instance.itemGrids[1].GetIcon().sprite.name);
         Assert.True(PlayerPrefs.HasKey("Item127"));
     }

@@ -141,11 +141,14 @@ public class LevelTests
     public void Level8WashingWithDilutedDisinfectantBeforeTheCakeWins()
     {
         Level8();
+        Find("CakeBtn").GetComponent<Cake>().FadeClose("MoGu2");
+        Host.Run(1.1f);
         Host.Click(Find("CakeBtn"));
         Assert.Null(Find("Cake"));
         Host.Click(Find("Think2"));
         Host.Click(Find("CakeBtn"));
         Play.Finish();
+        Assert.Equal(1, Find("MoGu2").GetComponent<Image>().color.a);
         Assert.NotNull(Find("XiaoHongMoGu"));
         Assert.True(Play.Lost);
 

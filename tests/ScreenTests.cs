@@ -38,7 +38,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void ResetReloadsNextAdvancesAndKeyDClearsTheSaves()
+    public void ResetReloadsNextAdvancesAndKeyDKeepsTheSaves()
     {
         var ui = Play.Level(19);
         ui.Reset();
@@ -54,7 +54,7 @@ public class ScreenTests
         Play.Level(5);
         Host.Key(KeyCode.D);
         Host.Step();
-        Assert.False(PlayerPrefs.HasKey(Constant.currentLevel));
+        Assert.True(PlayerPrefs.HasKey(Constant.currentLevel));
     }
 
     static void OpenSettings()
