@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class GameManager : Singleton1<GameManager>
+public class GameManager : PersistentSingleton<GameManager>
 {
     /// <summary>
     /// 最大通关的关卡

@@ -25,23 +25,23 @@ public class Scene : MonoBehaviour
     {
         // Level 21 is rewritten to 1 here, so the rest of Start, and anything reading currentLevel
         // afterwards, treats it as level 1.
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 21)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 21)
         {
-            Singleton1<UIGameManager>.Instance.currentLevel = 1;
+            Singleton<UIGameManager>.Instance.currentLevel = 1;
         }
 
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 1 || Singleton1<UIGameManager>.Instance.currentLevel == 21)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 1 || Singleton<UIGameManager>.Instance.currentLevel == 21)
         {
             // Clearing isGameStart blocks taps while Think is shown: SimpleClick, SimpleResult,
             // SimpleAnimation and StateChange all return early while it is false.
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             OpenObj("Think");
             stopBubble = GetObj("Think");
         }
 
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 7)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 7)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             OpenObj("Think");
             stopBubble = GetObj("Think");
         }
@@ -56,12 +56,12 @@ public class Scene : MonoBehaviour
         SceneS18();
         SceneS8();
 
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 12)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 12)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
         }
 
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 14)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 14)
         {
             // Scene19 only counts while num <= 15, so starting at 100 keeps it from counting in
             // this level.
@@ -72,9 +72,9 @@ public class Scene : MonoBehaviour
 
     private void SceneS8()
     {
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 8)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 8)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             OpenObj("Think2");
             stopBubble = GetObj("Think2");
         }
@@ -85,25 +85,25 @@ public class Scene : MonoBehaviour
         
         // Only hooks the button when play is already running. isShow is captured by the closure,
         // so only the first rightBtn press opens Think and stops play.
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 2)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 2)
         {
             bool isShow = false;
-            Singleton1<UIGameManager>.Instance.rightBtn.GetComponent<Button>().onClick.AddListener(() =>
+            Singleton<UIGameManager>.Instance.rightBtn.GetComponent<Button>().onClick.AddListener(() =>
             {
                 if (isShow)
                 {
                     return;
                 }
 
-                if (Singleton1<UIGameManager>.Instance.isGameStart)
+                if (Singleton<UIGameManager>.Instance.isGameStart)
                 {
                     stopBubble = GetObj("Think");
                 }
-                Singleton1<UIGameManager>.Instance.isGameStart = false;
+                Singleton<UIGameManager>.Instance.isGameStart = false;
                 OpenObj("Think");
                 isShow = true;
             });
@@ -113,7 +113,7 @@ public class Scene : MonoBehaviour
     private void SceneS3()
     {
        
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 3)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 3)
         {
             OpenObj("Think");
         }
@@ -121,7 +121,7 @@ public class Scene : MonoBehaviour
 
     private void SceneS4()
     {
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 4)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 4)
         {
             OpenObj("Think");
         }
@@ -130,7 +130,7 @@ public class Scene : MonoBehaviour
     private void SceneS9()
     {
        
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 9)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 9)
         {
             OpenObj("Think");
         }
@@ -138,7 +138,7 @@ public class Scene : MonoBehaviour
 
     private void SceneS11()
     {
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 11)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 11)
         {
             OpenObj("Think");
         }
@@ -150,7 +150,7 @@ public class Scene : MonoBehaviour
     /// </summary>
     public void SceneS12()
     {
-        Singleton1<UIGameManager>.Instance
+        Singleton<UIGameManager>.Instance
             .isGameStart = true;
         GetObj("XiaoHong").transform.DOLocalMoveY(396, 2.5f)
             .SetEase(Ease.Linear).OnComplete(() =>
@@ -214,10 +214,10 @@ public class Scene : MonoBehaviour
     private void SceneS17()
     {
          
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 17)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 17)
         {
             // Play stays blocked. After 1.5 s, N95 is swapped for N952 and Think3 appears.
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             StartCoroutine(Wait(1.5f, () =>
             {
                 CloseObj("N95");
@@ -231,25 +231,25 @@ public class Scene : MonoBehaviour
 
     private void SceneS18()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }
-        if (Singleton1<UIGameManager>.Instance.currentLevel == 18)
+        if (Singleton<UIGameManager>.Instance.currentLevel == 18)
         {
             // isRight is captured by the closure, so only the first rightBtn press opens Think and
             // stops play.
             bool isRight = false;
-            Singleton1<UIGameManager>.Instance.rightBtn.GetComponent<Button>().onClick.AddListener(() =>
+            Singleton<UIGameManager>.Instance.rightBtn.GetComponent<Button>().onClick.AddListener(() =>
             {
                 if (!isRight)
                 {
-                    if (Singleton1<UIGameManager>.Instance.isGameStart)
+                    if (Singleton<UIGameManager>.Instance.isGameStart)
                     {
                         stopBubble = GetObj("Think");
                     }
                     OpenObj("Think");
-                    Singleton1<UIGameManager>.Instance.isGameStart = false;
+                    Singleton<UIGameManager>.Instance.isGameStart = false;
                     isRight = true;
                 }
             });
@@ -269,10 +269,10 @@ public class Scene : MonoBehaviour
             showText.text = num + "/15";
             if (num==15)
             {
-                Singleton1<UIGameManager>.Instance.isGameStart = false;
+                Singleton<UIGameManager>.Instance.isGameStart = false;
                 FadeOpen(GetObj("Black"),()=>
                 {
-                    Singleton1<UIGameManager>.Instance.CloseImage(GetObj("LittlePanel").GetComponent<CanvasGroup>());
+                    Singleton<UIGameManager>.Instance.CloseImage(GetObj("LittlePanel").GetComponent<CanvasGroup>());
                     OpenObj("XiaoHong");
                     OpenObj("MoGu3");
                     StartCoroutine(Wait(1f, () =>
@@ -283,7 +283,7 @@ public class Scene : MonoBehaviour
                             {
                                 FadeClose(GetObj("MoGu3"), () =>
                                 {
-                                    Singleton1<UIGameManager>.Instance.GameCompelete(null, 2f);
+                                    Singleton<UIGameManager>.Instance.GameCompelete(null, 2f);
                                 });
                             }));
                         },1,true);
@@ -300,15 +300,15 @@ public class Scene : MonoBehaviour
     /// </summary>
     public void Scene19Over()
     {
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         FadeOpen(GetObj("Black"),null,1);
         StartCoroutine(Wait(2f, () =>
         {
-            Singleton1<UIGameManager>.Instance.CloseImage(GetObj("LittlePanel").GetComponent<CanvasGroup>());
+            Singleton<UIGameManager>.Instance.CloseImage(GetObj("LittlePanel").GetComponent<CanvasGroup>());
             OpenObj("XiaoHongMoGu");
             FadeClose(GetObj("Black"), () =>
             {
-                Singleton1<UIGameManager>.Instance.GameOver(null, 2f);
+                Singleton<UIGameManager>.Instance.GameOver(null, 2f);
             },1,true);
         }));
     }
@@ -344,7 +344,7 @@ public class Scene : MonoBehaviour
         gameObj.SetActive(false);
         if (gameObj == stopBubble)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = true;
+            Singleton<UIGameManager>.Instance.isGameStart = true;
         }
     }
 
@@ -412,11 +412,11 @@ public class Scene : MonoBehaviour
     {
         // bgm2 is paused when the scene is destroyed so its track does not play on. The check
         // covers the case where no SoundManager instance exists.
-        if (Singleton1<SoundManager>.Instance!=null)
+        if (Singleton<SoundManager>.Instance!=null)
         {
-            if (Singleton1<SoundManager>.Instance.bgm2.isPlaying)
+            if (Singleton<SoundManager>.Instance.bgm2.isPlaying)
             {
-                Singleton1<SoundManager>.Instance.bgm2.Pause();
+                Singleton<SoundManager>.Instance.bgm2.Pause();
             }
         }
        

@@ -17,7 +17,7 @@ public class SimpleAnimation : MonoBehaviour
     /// </summary>
     public void Move()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }
@@ -42,7 +42,7 @@ public class SimpleAnimation : MonoBehaviour
             
                 foreach (GameObject gameObj in showItemRay)
                 {
-                    Singleton1<UIGameManager>.Instance.OpenImageRaycast(gameObj);
+                    Singleton<UIGameManager>.Instance.OpenImageRaycast(gameObj);
                 }
             }
             
@@ -51,7 +51,7 @@ public class SimpleAnimation : MonoBehaviour
             
                 foreach (GameObject gameObj in hideItemRay)
                 {
-                    Singleton1<UIGameManager>.Instance.CloseImageRaycast(gameObj);
+                    Singleton<UIGameManager>.Instance.CloseImageRaycast(gameObj);
                 }
             }
             if (hideItems.Length!=0)
@@ -70,7 +70,7 @@ public class SimpleAnimation : MonoBehaviour
     /// </summary>
     public void Fade()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }

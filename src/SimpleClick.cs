@@ -15,14 +15,14 @@ public class SimpleClick : BaseProp, IPointerClickHandler
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }
         if (prop!=null)
         {
             // The prop goes into the pack before any visibility changes.
-            Singleton1<ItemPack>.Instance.PutIn(prop);
+            Singleton<ItemPack>.Instance.PutIn(prop);
         }
         
         if (showItems.Length!=0)
@@ -42,7 +42,7 @@ public class SimpleClick : BaseProp, IPointerClickHandler
             {
                 if (gameObj!=null)
                 {
-                    Singleton1<UIGameManager>.Instance.OpenImageRaycast(gameObj);
+                    Singleton<UIGameManager>.Instance.OpenImageRaycast(gameObj);
                 }
             }
         }
@@ -54,7 +54,7 @@ public class SimpleClick : BaseProp, IPointerClickHandler
             {
                 if (gameObj!=null)
                 {
-                    Singleton1<UIGameManager>.Instance.CloseImageRaycast(gameObj);
+                    Singleton<UIGameManager>.Instance.CloseImageRaycast(gameObj);
                 }
             }
         }

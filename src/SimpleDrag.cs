@@ -20,9 +20,9 @@ public class SimpleDrag : BaseProp, IPointerEnterHandler
     // 拖动对象
     public virtual void OnPointerEnter(PointerEventData eventData)
     {
-        Singleton1<UIGameManager>.Instance.enterAction = null;
-        Singleton1<UIGameManager>.Instance.enterAction = PlayAction;
-        Singleton1<UIGameManager>.Instance.enterId = gameObject.GetInstanceID();
+        Singleton<UIGameManager>.Instance.enterAction = null;
+        Singleton<UIGameManager>.Instance.enterAction = PlayAction;
+        Singleton<UIGameManager>.Instance.enterId = gameObject.GetInstanceID();
     }
 
     /// <summary>
@@ -37,17 +37,17 @@ public class SimpleDrag : BaseProp, IPointerEnterHandler
         }
         // Acts only when a grid is selected and its item id equals id. Otherwise nothing else
         // changes.
-        if (Singleton1<UIGameManager>.Instance.currentItemGrid!=null&&Singleton1<UIGameManager>.Instance.currentItemGrid.GetItem().id==id)
+        if (Singleton<UIGameManager>.Instance.currentItemGrid!=null&&Singleton<UIGameManager>.Instance.currentItemGrid.GetItem().id==id)
         {
             if (isVoice)
             {
-                if (Singleton1<SoundManager>.Instance!=null)
+                if (Singleton<SoundManager>.Instance!=null)
                 {
-                    Singleton1<SoundManager>.Instance.PlayEffect(soundType);     
+                    Singleton<SoundManager>.Instance.PlayEffect(soundType);     
                 }
             }
             // The used item leaves its grid before any reward prop is added.
-            Singleton1<UIGameManager>.Instance.currentItemGrid.TakeAway();
+            Singleton<UIGameManager>.Instance.currentItemGrid.TakeAway();
             if (showItem.Length!=0)
             {
                 // Entries in these arrays must not be null.
@@ -59,21 +59,21 @@ public class SimpleDrag : BaseProp, IPointerEnterHandler
             
             if (prop!=null)
             {
-                Singleton1<ItemPack>.Instance.PutIn(prop);
+                Singleton<ItemPack>.Instance.PutIn(prop);
             }
             
             if (showRaycast.Length != 0)
             {
                 for (int i = 0; i < showRaycast.Length; i++)
                 {
-                    Singleton1<UIGameManager>.Instance.OpenImageRaycast(showRaycast[i]);
+                    Singleton<UIGameManager>.Instance.OpenImageRaycast(showRaycast[i]);
                 }
             } 
             if (hideRaycast.Length != 0)
             {
                 for (int i = 0; i < hideRaycast.Length; i++)
                 {
-                    Singleton1<UIGameManager>.Instance.CloseImageRaycast(hideRaycast[i]);
+                    Singleton<UIGameManager>.Instance.CloseImageRaycast(hideRaycast[i]);
                 }
             }
             

@@ -13,12 +13,12 @@ public class SimpleResult : BaseProp, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }
         // isGameStart is cleared first, so further taps return early and the level ends only once.
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         if (showArray.Length!=0)
         {
             for (int i = 0; i < showArray.Length; i++)
@@ -34,22 +34,22 @@ public class SimpleResult : BaseProp, IPointerClickHandler
         // stops play and shows showArray.
         if (GetComponent<Prop>() != null)
         {
-            if (Singleton1<UIGameManager>.Instance.currentLevel==3)
+            if (Singleton<UIGameManager>.Instance.currentLevel==3)
             {
                 if (IsSuccess)
                 {
-                    if (Singleton1<SoundManager>.Instance!=null)
+                    if (Singleton<SoundManager>.Instance!=null)
                     {
-                        Singleton1<SoundManager>.Instance.PlayEffect(SoundType.AnswerRight);
+                        Singleton<SoundManager>.Instance.PlayEffect(SoundType.AnswerRight);
                     }
 
                     GameCompelete("", 1, true, achievement);
                 }
                 else
                 {
-                    if (Singleton1<SoundManager>.Instance!=null)
+                    if (Singleton<SoundManager>.Instance!=null)
                     {
-                        Singleton1<SoundManager>.Instance.PlayEffect(SoundType.AnswerWrong);;
+                        Singleton<SoundManager>.Instance.PlayEffect(SoundType.AnswerWrong);;
                     }
 
                     // On a wrong answer, a copy of cha is placed at this object's centre.
@@ -63,15 +63,15 @@ public class SimpleResult : BaseProp, IPointerClickHandler
         {
             if (IsSuccess)
             {
-                Singleton1<UIGameManager>.Instance.
+                Singleton<UIGameManager>.Instance.
                     isGameStart = false;
-                Singleton1<UIGameManager>.Instance.GameCompelete(achievement);
+                Singleton<UIGameManager>.Instance.GameCompelete(achievement);
             }
             else
             {
-                Singleton1<UIGameManager>.Instance.
+                Singleton<UIGameManager>.Instance.
                     isGameStart = false;
-                Singleton1<UIGameManager>.Instance.GameOver(achievement);
+                Singleton<UIGameManager>.Instance.GameOver(achievement);
             }
 
             // hideArray is only applied in the branch without a Prop.

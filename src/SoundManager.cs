@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SoundManager : Singleton1<SoundManager>
+public class SoundManager : PersistentSingleton<SoundManager>
 {
     public AudioSource bgm;
     public AudioSource bgm2;
@@ -25,9 +25,9 @@ public class SoundManager : Singleton1<SoundManager>
     /// </summary>
     public void PlayEffect(SoundType soundType)
     {
-        if (Singleton1<SoundRegister>.Instance!=null)
+        if (Singleton<SoundRegister>.Instance!=null)
         {
-            effect.clip = Singleton1<SoundRegister>.Instance.GetClip(soundType);
+            effect.clip = Singleton<SoundRegister>.Instance.GetClip(soundType);
             effect.Play();
         }
         
@@ -56,9 +56,9 @@ public class SoundManager : Singleton1<SoundManager>
 
     public void PlayBgm(SoundType soundType , bool isLoop = false)
     {
-        if (Singleton1<SoundRegister>.Instance!=null)
+        if (Singleton<SoundRegister>.Instance!=null)
         {
-            bgm.clip = Singleton1<SoundRegister>.Instance.GetClip(soundType);
+            bgm.clip = Singleton<SoundRegister>.Instance.GetClip(soundType);
             bgm.Play();
             // loop is set after Play. An AudioSource reads loop when the clip ends, so it still
             // applies.
@@ -69,9 +69,9 @@ public class SoundManager : Singleton1<SoundManager>
     
     public void PlayBgm2(SoundType soundType , bool isLoop = false)
     {
-        if (Singleton1<SoundRegister>.Instance!=null)
+        if (Singleton<SoundRegister>.Instance!=null)
         {
-            bgm2.clip = Singleton1<SoundRegister>.Instance.GetClip(soundType);
+            bgm2.clip = Singleton<SoundRegister>.Instance.GetClip(soundType);
             bgm2.Play();
             bgm2.loop = isLoop;
         }
@@ -89,9 +89,9 @@ public class SoundManager : Singleton1<SoundManager>
     public  void ChangeVolume()
     {
       
-            bgm.volume=  Singleton1<GameManager>.Instance.bgm;
-            bgm2.volume=  Singleton1<GameManager>.Instance.bgm;
-            effect.volume = Singleton1<GameManager>.Instance.effect;
+            bgm.volume=  Singleton<GameManager>.Instance.bgm;
+            bgm2.volume=  Singleton<GameManager>.Instance.bgm;
+            effect.volume = Singleton<GameManager>.Instance.effect;
         
         
     }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SoundRegister : Singleton1<SoundRegister>
+public class SoundRegister : PersistentSingleton<SoundRegister>
 {
     [SerializeField]
     public List<SoundData> soundList;

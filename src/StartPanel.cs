@@ -21,29 +21,29 @@ public class StartPanel : MonoBehaviour
     /// </summary>
     public void OnStartBtn()
     {
-        Singleton1<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
         choicePanel.SetActive(true);
     }
     public void OpenPanel()
     {
-        Singleton1<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
         choicePanel.SetActive(true);
     }
     
     public void OnSoundBtn()
     {
-        Singleton1<GameManager>.Instance.OnBgmBtn();
+        Singleton<GameManager>.Instance.OnBgmBtn();
         ChangeIcon();
     }
 
     public void ChangeIcon()
     {
-        soundOff.SetActive(Singleton1<GameManager>.Instance.bgm == 0);
+        soundOff.SetActive(Singleton<GameManager>.Instance.bgm == 0);
     }
 
     public void OpenLevel()
     {
         // Sets currenMaxLevel to a fixed 24.
-        Singleton1<GameManager>.Instance.currenMaxLevel = 24;
+        Singleton<GameManager>.Instance.currenMaxLevel = 24;
     }
 }

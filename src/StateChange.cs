@@ -12,7 +12,7 @@ public class StateChange : BaseProp
     /// </summary>
     public void Change()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
         {
             return;
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 跨场景的单例: lives on across scenes and destroys a later copy of itself, with its object.
 /// </summary>
-public class Singleton1<T> : Singleton<T> where T : MonoBehaviour
+public class PersistentSingleton<T> : Singleton<T> where T : MonoBehaviour
 {
     protected override void Awake()
     {
