@@ -73,8 +73,7 @@ public class GameManager : PersistentSingleton<GameManager>
     {
         if (PlayerPrefs.HasKey("Language"))
         {
-            string m_language = PlayerPrefs.GetString("Language");
-            switch (m_language)
+            switch (PlayerPrefs.GetString("Language"))
             {
                 case "CN":
                     _TipDataGrounp = tipDataAll.tipDataAll[0];
@@ -172,7 +171,7 @@ public class GameManager : PersistentSingleton<GameManager>
     //进入新的关卡
     public void Next()
     {
-        if (currenMaxLevel < 20)
+        if (currenMaxLevel < Constant.MaxLevel)
         {
             currenMaxLevel++;
             PlayerPrefs.SetInt("QBcurrentMaxLevel", currenMaxLevel);
@@ -183,7 +182,7 @@ public class GameManager : PersistentSingleton<GameManager>
     {
         if (Input.GetMouseButtonUp(0))
         {
-            GameObject o = Instantiate(quan, canvas, false) as GameObject;
+            GameObject o = Instantiate(quan, canvas, false);
             o.transform.position = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         }
     }

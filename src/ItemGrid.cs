@@ -66,8 +66,7 @@ public class ItemGrid : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             return;
         }
-        System.Action action = UIGameManager.Instance.enterAction;
-        action?.Invoke();
+        UIGameManager.Instance.enterAction?.Invoke();
         icon.transform.SetParent(transform);
         icon.transform.localPosition = Vector3.zero;
         UIGameManager.Instance.currentItemGrid = null;

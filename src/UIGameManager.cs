@@ -227,17 +227,16 @@ public class UIGameManager : Singleton<UIGameManager>
     /// </summary>
     void InitCanvas()
     {
-        float widht = 1080.0f;
+        float width = 1080.0f;
         float height = 1920.0f;
-        float device = 0;
-        float deviceD = Screen.width;
-        device = Screen.height;
+        float deviceWidth = Screen.width;
+        float deviceHeight = Screen.height;
         // With a 1080 by 1920 reference, a 1080 by 2400 screen gives 0.45, which is below 0.5625,
         // so the canvas matches width.
-        float without = widht / height;
-        float deviceWithout = deviceD / device;
+        float ratio = width / height;
+        float deviceRatio = deviceWidth / deviceHeight;
         CanvasScaler s = GetComponent<CanvasScaler>();
-        if (deviceWithout > without)
+        if (deviceRatio > ratio)
         {
             s.matchWidthOrHeight = 1;
             otherCanvas.matchWidthOrHeight = 1;
@@ -408,15 +407,15 @@ public class UIGameManager : Singleton<UIGameManager>
     /// 游戏失败
     /// </summary>
     /// 
-    public void GameOver(string achievemtnName1 = null, float timer = 2)
+    public void GameOver(string achievementName = null, float timer = 2)
     {
-        if (!string.IsNullOrEmpty(achievemtnName1))
+        if (!string.IsNullOrEmpty(achievementName))
         {
-            ChangeIsNew(achievemtnName1);
+            ChangeIsNew(achievementName);
         }
         // Failed receives the name even when it is null or empty; only ChangeIsNew is skipped in
         // that case.
-        failed.GetFailed(achievemtnName1);
+        failed.GetFailed(achievementName);
         StartCoroutine(Delety(FailedPanel, timer));
     }
 
@@ -460,13 +459,13 @@ public class UIGameManager : Singleton<UIGameManager>
         AdmobInterface.instance.ShowBanner();
         // Level 20 is the last one, so finishing it returns to the level select screen instead of
         // wrapping around.
-        if (currentLevel + 1 > 20)
+        if (currentLevel + 1 > Constant.MaxLevel)
         {
             OnBackBtn();
             return;
         }
         currentLevel++;
-        if (20 < currentLevel)
+        if (Constant.MaxLevel < currentLevel)
         {
             currentLevel = 1;
         }
@@ -479,13 +478,13 @@ public class UIGameManager : Singleton<UIGameManager>
     /// <summary>
     /// 游戏通关
     /// </summary>
-    /// <param name="achievemtnName1"></param>
+    /// <param name="achievementName"></param>
     /// <param name="timer"></param>
-    public void GameCompelete(string achievemtnName1 = null, float timer = 2)
+    public void GameCompelete(string achievementName = null, float timer = 2)
     {
-        if (!string.IsNullOrEmpty(achievemtnName1))
+        if (!string.IsNullOrEmpty(achievementName))
         {
-            ChangeIsNew(achievemtnName1);
+            ChangeIsNew(achievementName);
         }
 
         // The per-level key makes GameManager.Next run only on the first clear of each level.
