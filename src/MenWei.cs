@@ -12,7 +12,7 @@ public class MenWei : BaseProp
     {
         OpenObj("FengShan");
         UIGameManager.Instance.isGameStart = false;
-        UIGameManager.Instance.scene.a = StartDelety(1, () =>
+        UIGameManager.Instance.scene.fanCoroutine = StartDelety(1, () =>
         {
 
             if (SoundManager.Instance != null)

@@ -422,7 +422,7 @@ public class Scene : MonoBehaviour
        
     }
 
-    public Coroutine a;
+    public Coroutine fanCoroutine;
 
     public void FadeOpen(string name, System.Action action = null, float timer = 1)
     {

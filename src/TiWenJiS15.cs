@@ -11,8 +11,8 @@ public class TiWenJiS15 : BaseProp
         GetComponent<Image>().enabled = false;
 
 
-        if (UIGameManager.Instance.scene.a != null)
-            StopCoroutine(UIGameManager.Instance.scene.a);
+        if (UIGameManager.Instance.scene.fanCoroutine != null)
+            StopCoroutine(UIGameManager.Instance.scene.fanCoroutine);
 
         if (GetObj("MenWei").activeSelf)
         {
