@@ -10,7 +10,7 @@ public class AnHao : BaseProp
     {
         base.PlayAction();
         ConstainIdRepeat(114, TakeXiShouYe);
-        ConstainIdRepeat(102, TakeN95);
+        ConstainIdRepeat((int)SpeakID.取口罩, TakeN95);
     }
 
     void TakeXiShouYe()

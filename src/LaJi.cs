@@ -9,7 +9,7 @@ public class LaJi : BaseProp
     {
         base.PlayAction();
         ConstainIdOver(118, TakeSuN95);
-        ConstainIdOver(102, TakeN95);
+        ConstainIdOver((int)SpeakID.取口罩, TakeN95);
     }
 
     void TakeSuN95()

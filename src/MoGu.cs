@@ -12,7 +12,7 @@ public class MoGu : BaseProp,IPointerEnterHandler
     public override void PlayAction()
     {
         base.PlayAction();
-        ConstainIdRepeat(105, () =>
+        ConstainIdRepeat((int)SpeakID.医用酒精, () =>
         {
             TakeJiuJing();
         });

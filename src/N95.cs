@@ -7,7 +7,7 @@ public class N95 : BaseProp
     public override void PlayAction()
     {
         base.PlayAction();
-        ConstainIdOnce(105, () =>
+        ConstainIdOnce((int)SpeakID.医用酒精, () =>
         {
             OpenObj("JiuJingPen");
             OpenObj("N95");

@@ -6,7 +6,7 @@ public class XiaoHongS17 : BaseProp
     {
         base.PlayAction();
         /// 操作完成
-        ConstainIdOver(102, () =>
+        ConstainIdOver((int)SpeakID.取口罩, () =>
         {
             CloseImage(GetObj("XiaoHong3"));
             OpenObj("XiaoHong");
